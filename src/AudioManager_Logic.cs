@@ -115,10 +115,10 @@ public class AudioManager_Logic : MonoBehaviour
 
     private void UpdateAudioVolume()
     {
-        // Sliders run from 0 to 100. BGM is scaled by its default, SE is not. Example: a default
-        // of 0.5 at slider 50 gives 0.25.
+        // Sliders run from 0 to 100. Each source is scaled by its default. Example: a default of
+        // 0.5 at slider 50 gives 0.25.
         this.BGMSource.volume = this.DefaultBGMSourceVolume * (this.SettingUI.BGM_Slider.value / 100);
-        this.SESource.volume = this.SettingUI.SE_Slider.value / 100;
+        this.SESource.volume = this.DefaultSESourceVolume * (this.SettingUI.SE_Slider.value / 100);
     }
 
     public void PauseBGM()

@@ -14,11 +14,11 @@ public class CreditButton_script : MonoBehaviour
     }
 
     /// <summary>
-    /// Loads a scene named "creditscene", which must be in the build settings.
+    /// Loads StaffCreditScene, which must be in the build settings.
     /// </summary>
     public void OnStart()
     {
-        SceneManager.LoadScene("creditscene");
+        SceneManager.LoadScene("StaffCreditScene");
 
     }
 }

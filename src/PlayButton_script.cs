@@ -14,11 +14,11 @@ public class PlayButton_script : MonoBehaviour
     }
 
     /// <summary>
-    /// Loads a scene named "gamescene", which must be in the build settings.
+    /// Loads PlayScene, which must be in the build settings.
     /// </summary>
     public void OnStart()
     {
-        SceneManager.LoadScene("gamescene");
+        SceneManager.LoadScene("PlayScene");
 
     }
 }

@@ -47,9 +47,8 @@ public class TotalScore : MonoBehaviour
         {
             inputText = text.text;
         }
-        // The ranking stores the untruncated product, so it can be different from the score shown
-        // on screen.
-        saveDataManager_Logic.UpdateRanking(inputText, FloorNum * Height);
+        // The ranking stores the score shown on screen.
+        saveDataManager_Logic.UpdateRanking(inputText, Score);
     }
 
     public void RankingButton()

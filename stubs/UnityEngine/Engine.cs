@@ -26,7 +26,8 @@ namespace UnityEngine
         static double now;
         static int frame;
 
-        public static bool QuitRequested { get; internal set; }
+        // Set by Application.Quit.
+        public static bool QuitRequested;
 
         sealed class Routine
         {
@@ -106,7 +107,7 @@ namespace UnityEngine
 
         public static void Trigger(GameObject a, GameObject b, bool enter)
         {
-            Touch(a, b, enter ? "OnTriggerEnter2D" : "OnTriggerExit2D", a.GetComponent<Collider2D>(), b.GetComponent<Collider2D>());
+            Touch(a, b, enter ? "OnTriggerEnter2D" : "OnTriggerExit2D", b.GetComponent<Collider2D>(), a.GetComponent<Collider2D>());
         }
 
         public static void Collide(GameObject a, GameObject b, bool enter)
@@ -209,7 +210,16 @@ namespace UnityEngine
             {
                 return null;
             }
-            return info.Invoke(behaviour, info.GetParameters().Length == 0 ? null : args);
+            try
+            {
+                return info.Invoke(behaviour, info.GetParameters().Length == 0 ? null : args);
+            }
+            catch (TargetInvocationException e)
+            {
+                // As in Unity, a script's exception is logged and the frame goes on.
+                Console.Error.WriteLine(e.InnerException);
+                return null;
+            }
         }
 
         internal static void Send(GameObject go, string method, object arg)
