@@ -33,12 +33,10 @@ public class LanceLogic_Up : MonoBehaviour
 
         if(Pos > Range)
         {
-            // Setting 1 here keeps it growing past Range; only after the wait below does it
-            // reverse.
-            Check = 1f;
+            Check = -1f;
         }
 
-        // Once Pos falls below zero it holds for WaitTime seconds, then Check becomes -1.
+        // Once Pos falls below zero it holds for WaitTime seconds, then Check becomes 1.
         if(0 > Pos)
         {
             Count += Time.deltaTime;
@@ -49,7 +47,7 @@ public class LanceLogic_Up : MonoBehaviour
             }
             else
             {
-                Check = -1f;
+                Check = 1f;
                 Count = 0;
             }
         }

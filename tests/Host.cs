@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -24,6 +25,34 @@ public abstract class Host
     protected static T Add<T>(string name) where T : Component
     {
         return new GameObject(name).AddComponent<T>();
+    }
+
+    // What the action writes with Debug.Log.
+    protected static string Logged(Action action)
+    {
+        TextWriter error = Console.Error;
+        StringWriter log = new StringWriter();
+        Console.SetError(log);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Console.SetError(error);
+        }
+        return log.ToString();
+    }
+
+    // How many active objects have this name; renames them to count each once.
+    protected static int Take(string name)
+    {
+        int count = 0;
+        for (GameObject go = GameObject.Find(name); go != null; go = GameObject.Find(name), count++)
+        {
+            go.name = "Taken";
+        }
+        return count;
     }
 
     protected static Player_Logic Player
