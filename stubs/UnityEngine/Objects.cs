@@ -31,7 +31,7 @@ namespace UnityEngine
             copy.name = original.name + "(Clone)";
             foreach (Object made in copies.Values)
             {
-                if (made is Component component && !(made is Transform))
+                if (made is Component && !(made is Transform))
                 {
                     for (Type type = made.GetType(); type != null; type = type.BaseType)
                     {
