@@ -25,6 +25,7 @@ public class AudioTests : Host
         Assert.Equal("#1 - A - X", ui.CurrentMusicText.text);
         Assert.NotEqual(0f, ui.CDImage.rotation.z);
         audio.PauseBGM();
+        audio.PauseBGM();
         float turned = ui.CDImage.rotation.z;
         Engine.Frame(0.1f);
         Assert.Equal(turned, ui.CDImage.rotation.z);

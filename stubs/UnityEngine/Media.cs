@@ -70,7 +70,7 @@ namespace UnityEngine
 
         public void Pause()
         {
-            paused = isPlaying;
+            paused |= isPlaying;
             isPlaying = false;
         }
 
