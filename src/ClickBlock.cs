@@ -33,6 +33,6 @@ public class ClickBlock : MonoBehaviour
         if(BlockColor == null){
             BlockColor = gameObject.GetComponent<SpriteRenderer>();
         }
-        BlockColor.material.color = new Color(255,255,255,255);
+        BlockColor.material.color = new Color(1,1,1,1);
     }
 }

@@ -34,10 +34,10 @@ public class NTSlider_Logic : MonoBehaviour
         // to the line's angle. A rail one unit wide at scale 1 then spans exactly the two points.
         SliderRail.transform.position = new Vector3((StartPosition.position.x + EndPosition.position.x)/2f, (StartPosition.position.y + EndPosition.position.y)/2f, 0);
         SliderRail.transform.localScale = new Vector3(Vector3.Distance(StartPosition.position, EndPosition.position), SliderRail.transform.localScale.y, SliderRail.transform.localScale.z);
-        Vector3 railRotation = new Vector3(SliderRail.transform.rotation.x, SliderRail.transform.rotation.y, angle);
+        Vector3 railRotation = new Vector3(SliderRail.transform.eulerAngles.x, SliderRail.transform.eulerAngles.y, angle);
         SliderRail.transform.rotation = Quaternion.Euler(railRotation);
 
-        Vector3 vec3_1 = new Vector3(this.transform.rotation.x, this.transform.rotation.y, angle);
+        Vector3 vec3_1 = new Vector3(this.transform.eulerAngles.x, this.transform.eulerAngles.y, angle);
         this.transform.rotation = Quaternion.Euler(vec3_1); ;
 
         // Snaps the knob's starting x onto the line.

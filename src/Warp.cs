@@ -19,8 +19,7 @@ public class Warp : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D other)
     {
-        // The moved object is looked up by name, so duplicate names can move a different object.
-        obj = GameObject.Find(other.name);
+        obj = other.gameObject;
         if (moveStatus == true)
         {
             // Disabling the partner stops it from sending the object straight back. Leaving the

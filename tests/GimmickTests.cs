@@ -141,10 +141,11 @@ public class GimmickTests : Host
         a.transObj = b;
         b.transObj = a;
         b.transform.position = new Vector3(5, 5, 0);
+        GameObject clone = Collider("Body");
         GameObject body = Collider("Body");
         Engine.Frame(0.1f);
         Engine.Trigger(body, a.gameObject, true);
-        Assert.Equal(new Vector3(5, 5, 0), body.transform.position);
+        Assert.Equal((new Vector3(5, 5, 0), new Vector3(0, 0, 0)), (body.transform.position, clone.transform.position));
         Engine.Trigger(body, b.gameObject, true);
         Assert.Equal(new Vector3(5, 5, 0), body.transform.position);
         Engine.Trigger(body, b.gameObject, false);
@@ -286,7 +287,7 @@ public class GimmickTests : Host
         fading.GetComponent<SpriteRenderer>().material.color = new Color(0, 0, 0, 0);
         block.GetComponent<SpriteRenderer>().enabled = false;
         fading.SetActive(true);
-        Assert.Equal(new Color(255, 255, 255, 255), fading.GetComponent<SpriteRenderer>().material.color);
+        Assert.Equal(new Color(1, 1, 1, 1), fading.GetComponent<SpriteRenderer>().material.color);
         Engine.Run(2.5f, 0.5f);
         Assert.Equal(1 - 5 * 0.0066f, fading.GetComponent<SpriteRenderer>().color.a, 4);
         Engine.Frame(0.5f);

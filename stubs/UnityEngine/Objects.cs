@@ -276,6 +276,24 @@ namespace UnityEngine
             set { localRotation = parentTransform == null ? value : parentTransform.rotation.Inverse() * value; }
         }
 
+        // Degrees from 0 to 360, undoing Quaternion.Euler.
+        public Vector3 eulerAngles
+        {
+            get
+            {
+                Quaternion q = rotation;
+                double x = Math.Asin(Math.Clamp(2 * (q.w * q.x - q.y * q.z), -1, 1));
+                double y = Math.Atan2(2 * (q.x * q.z + q.w * q.y), 1 - 2 * (q.x * q.x + q.y * q.y));
+                double z = Math.Atan2(2 * (q.x * q.y + q.w * q.z), 1 - 2 * (q.x * q.x + q.z * q.z));
+                return new Vector3(Degrees(x), Degrees(y), Degrees(z));
+            }
+        }
+
+        static float Degrees(double radians)
+        {
+            return (float)((radians * 180 / Math.PI + 360) % 360);
+        }
+
         // Setting it keeps the world position and rotation.
         public Transform parent
         {
