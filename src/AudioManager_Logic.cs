@@ -52,8 +52,7 @@ public class AudioManager_Logic : MonoBehaviour
     {
         // Needs an object named SaveDataManager. Sliders start from the saved volume values.
         SaveDataManager = GameObject.Find("SaveDataManager").GetComponent<SaveDataManager_Logic>();
-        Configuration conf = new Configuration();
-        conf = SaveDataManager.getConfiguration();
+        Configuration conf = SaveDataManager.getConfiguration();
         Debug.Log(conf.BGMVolume.ToString() + " | " + conf.SEVolume.ToString());
         // Each source's volume in the inspector becomes its full-scale default.
         this.DefaultBGMSourceVolume = this.BGMSource.volume;

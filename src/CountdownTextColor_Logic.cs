@@ -41,7 +41,7 @@ public class CountdownTextColor_Logic : MonoBehaviour
         // always gets the other color.
         int randomNum = Random.Range(0, this.ColorCombination.Length);
 
-        bool IsAlpha = Random.Range(0, 2) == 0 ? true : false;
+        bool IsAlpha = Random.Range(0, 2) == 0;
 
         for (int i = 0; i < this.CountDownNums.Length; i++)
         {

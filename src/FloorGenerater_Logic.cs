@@ -53,7 +53,6 @@ public class FloorGenerater_Logic : MonoBehaviour
             // floor.
             MyBoxCollider2D.enabled = false;
             MySpriteRenderer.color = new Color32(AfterColor.r, AfterColor.g, AfterColor.b, 125);
-            Vector3 vec3 = transform.position;
             FloorGeneraterManager_Script.GenarateFloor(false);
         }
     }

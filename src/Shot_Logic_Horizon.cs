@@ -34,7 +34,7 @@ public class Shot_Logic_Horizon : MonoBehaviour
     void Shot()
     {
         GameObject Bullet;
-        Bullet = Instantiate(Obj, transform.position, Quaternion.identity) as GameObject;
+        Bullet = Instantiate(Obj, transform.position, Quaternion.identity);
 
         Rigidbody2D Bullet_Rigidbody;
         Bullet_Rigidbody = Bullet.GetComponent<Rigidbody2D>();

@@ -42,10 +42,9 @@ public class TotalScore : MonoBehaviour
     {
         // This default is used when the name field is left empty.
         string inputText = "名無し";
-        Text text = textInputField;
-        if (text.text != string.Empty)
+        if (textInputField.text != string.Empty)
         {
-            inputText = text.text;
+            inputText = textInputField.text;
         }
         // The ranking stores the score shown on screen.
         saveDataManager_Logic.UpdateRanking(inputText, Score);
