@@ -13,7 +13,7 @@ public class EndRollScript : MonoBehaviour
     private float textScrollSpeed = 100;
     [SerializeField]
     private float limitPosition = 2000;
-    bool tmp = true;
+    bool canGoToNextScene = true;
 
 
 
@@ -29,10 +29,10 @@ public class EndRollScript : MonoBehaviour
         }
         else
         {
-            if (tmp)
+            if (canGoToNextScene)
             {
-                // tmp makes sure the scene change is started only once.
-                tmp = false;
+                // canGoToNextScene makes sure the scene change is started only once.
+                canGoToNextScene = false;
                 StartCoroutine(GoToNextScene());
             }
         }

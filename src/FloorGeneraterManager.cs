@@ -9,7 +9,7 @@ public class FloorGeneraterManager : MonoBehaviour
 
     public GameObject[] Floor;
 
-    private Vector3 tmp_vec3 = Vector3.zero;
+    private Vector3 NextHolePosition = Vector3.zero;
 
     private FloorInformation FloorInformation_Script;
 
@@ -28,14 +28,14 @@ public class FloorGeneraterManager : MonoBehaviour
 
         FloorInformation_Script = Floor[FloorNum].GetComponent<FloorInformation>();
         
-        // tmp_vec3 holds the world point where the next hole must land. Subtract this prefab's
-        // FloorHole offset before spawning, then add its CeilingHole offset for the next floor.
-        // Both offsets are read from the prefab asset, not the spawned copy.
-        tmp_vec3.x -= FloorInformation_Script.FloorHole.position.x;
-        tmp_vec3.y -= FloorInformation_Script.FloorHole.position.y;
-        Instantiate(Floor[FloorNum], tmp_vec3, Quaternion.identity, FloorObjectParent);
-        tmp_vec3.x += FloorInformation_Script.CeilingHole.position.x;
-        tmp_vec3.y += FloorInformation_Script.CeilingHole.position.y;
+        // NextHolePosition holds the world point where the next hole must land. Subtract this
+        // prefab's FloorHole offset before spawning, then add its CeilingHole offset for the next
+        // floor. Both offsets are read from the prefab asset, not the spawned copy.
+        NextHolePosition.x -= FloorInformation_Script.FloorHole.position.x;
+        NextHolePosition.y -= FloorInformation_Script.FloorHole.position.y;
+        Instantiate(Floor[FloorNum], NextHolePosition, Quaternion.identity, FloorObjectParent);
+        NextHolePosition.x += FloorInformation_Script.CeilingHole.position.x;
+        NextHolePosition.y += FloorInformation_Script.CeilingHole.position.y;
 
         GameManagerLogicScript = GameObject.Find("GameManager").GetComponent<GameManager_Logic>();
 

@@ -172,13 +172,13 @@ public class GameManager_Logic : MonoBehaviour
         return FloorNum;
     }
 
-    public static int getscore()
+    public static int getFloorScore()
     {
 
         return FloorNum;
     }
 
-    public static float Getscore()
+    public static float getHeightScore()
     {
 
         return Height;

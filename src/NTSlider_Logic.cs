@@ -37,8 +37,8 @@ public class NTSlider_Logic : MonoBehaviour
         Vector3 railRotation = new Vector3(SliderRail.transform.eulerAngles.x, SliderRail.transform.eulerAngles.y, angle);
         SliderRail.transform.rotation = Quaternion.Euler(railRotation);
 
-        Vector3 vec3_1 = new Vector3(this.transform.eulerAngles.x, this.transform.eulerAngles.y, angle);
-        this.transform.rotation = Quaternion.Euler(vec3_1); ;
+        Vector3 knobRotation = new Vector3(this.transform.eulerAngles.x, this.transform.eulerAngles.y, angle);
+        this.transform.rotation = Quaternion.Euler(knobRotation);
 
         // Snaps the knob's starting x onto the line.
         Ratio = this.transform.position.x;

@@ -21,9 +21,9 @@ public class TotalScore : MonoBehaviour
     {
        
 
-        FloorNum = GameManager_Logic.getscore();
+        FloorNum = GameManager_Logic.getFloorScore();
         Floortext.text = "Floor : " + FloorNum;
-        Height = GameManager_Logic.Getscore();
+        Height = GameManager_Logic.getHeightScore();
         Heighttext.text = "Height : " + Mathf.Floor(Height * 100.0f) / 100.0f;
         // Height is cut to two decimals before multiplying. Example: floor 3 with height 4.567
         // gives 3 * 4.56 = 13.68.
